@@ -133,7 +133,7 @@ namespace QualeRex
             ((EffectPluginConfigToken)EffectToken).cdBlue = cbB.Checked;
             ((EffectPluginConfigToken)EffectToken).cdRed = cbR.Checked;
             ((EffectPluginConfigToken)EffectToken).cdGreen = cbG.Checked;
-            ((EffectPluginConfigToken)EffectToken).brushIdx = comboBox2.SelectedIndex != 5 ? comboBox2.SelectedIndex:0;
+            ((EffectPluginConfigToken)EffectToken).brushIdx = comboBox2.SelectedIndex != 13 ? comboBox2.SelectedIndex:0;
             ((EffectPluginConfigToken)EffectToken).UseClip = UseClip.Checked;
             ((EffectPluginConfigToken)EffectToken).BlendColor = ColorPanel.BackColor;
         }
@@ -1471,7 +1471,7 @@ namespace QualeRex
                         catch
                         {
                             MessageBox.Show("Not a Valid File");
-                            comboBox1.SelectedIndex = 0;
+                            comboBox2.SelectedIndex = 0;
                         }
                     }
                     break;
