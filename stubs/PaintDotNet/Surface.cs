@@ -98,10 +98,11 @@ namespace PaintDotNet
     /// </summary>
     public struct HsvColor
     {
+        private double value;
+        private int alpha;
+
         public double Hue { get; set; }
         public double Saturation { get; set; }
-        public double Value { get; set; }
-        public int Alpha { get; set; }
 
         public static HsvColor FromColor(Color color)
         {
@@ -117,14 +118,14 @@ namespace PaintDotNet
             HsvColor hsv = new HsvColor();
             hsv.Hue = hue < 0 ? hue + 360 : hue;
             hsv.Saturation = max == 0 ? 0 : delta / max * 100;
-            hsv.Value = max / 255 * 100;
-            hsv.Alpha = color.A;
+            hsv.value = max / 255 * 100;
+            hsv.alpha = color.A;
             return hsv;
         }
 
         public Color ToColor()
         {
-            double v = Value / 100 * 255;
+            double v = value / 100 * 255;
             double s = Saturation / 100;
             double h = (Hue % 360 + 360) % 360 / 60;
             int sector = (int)Math.Floor(h);
@@ -143,7 +144,7 @@ namespace PaintDotNet
 
         private Color FromRgb(double r, double g, double b)
         {
-            return Color.FromArgb(Alpha, Clamp(r), Clamp(g), Clamp(b));
+            return Color.FromArgb(alpha, Clamp(r), Clamp(g), Clamp(b));
         }
 
         internal static int Clamp(double channel)

@@ -152,6 +152,18 @@ namespace QualeRex.Tests
         }
 
         [Fact]
+        public void ShadeLockKeepsTheMapSoAStrokeOverAStrokeAddsNothing()
+        {
+            using (Session s = new Session(Session.Checker(64, 64)))
+            {
+                s.Stroke(new Point(16, 16));
+                s.Find<CheckBox>("ShadeLock").Checked = true;
+                s.Stroke(new Point(16, 16));
+                Assert.InRange(s.Ok().GetPixel(A.X, A.Y).R, 212, 214);
+            }
+        }
+
+        [Fact]
         public void UndoWithNoSnapshotLeftGivesBackTheOriginal()
         {
             using (Session s = new Session(Session.Checker(64, 64)))
