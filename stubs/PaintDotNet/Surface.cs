@@ -54,7 +54,7 @@ namespace PaintDotNet
         /// </summary>
         internal void WritePixels(int[] pixels, Rectangle[] rois, int startIndex, int length)
         {
-            BitmapData data = bitmap.LockBits(new Rectangle(Point.Empty, bitmap.Size), ImageLockMode.WriteOnly, PixelFormat.Format32bppArgb);
+            BitmapData data = bitmap.LockBits(new Rectangle(Point.Empty, bitmap.Size), ImageLockMode.ReadWrite, PixelFormat.Format32bppArgb);
             for (int i = startIndex; i < startIndex + length; i++)
             {
                 Rectangle roi = Rectangle.Intersect(rois[i], new Rectangle(Point.Empty, bitmap.Size));
