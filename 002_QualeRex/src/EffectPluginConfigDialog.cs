@@ -761,14 +761,16 @@ namespace QualeRex
                         ColorMatrix cm = new ColorMatrix(mtx);
                         attributes.SetColorMatrix(cm, ColorMatrixFlag.Default, ColorAdjustType.Bitmap);
 
+                        dg.CompositingMode = CompositingMode.SourceCopy;
                         dg.FillRectangle(Brushes.Transparent, new Rectangle(0, 0, wide, hi));
                         dg.DrawImage(bitmap, new Rectangle(0, 0, wide, hi), 0, 0, wide, hi, GraphicsUnit.Pixel, attributes);
                     }
                     break;
                 case 4:
                     {
-                        // map is taken from dst's RenderArgs, so dst is held in a field and not
-                        // disposed here, unlike src.
+                        // map is taken from dst's RenderArgs, so dst is held in a field until the
+                        // next rebuild replaces it, unlike src.
+                        Surface oldDst = dst;
                         dst = Surface.CopyFromBitmap(map);
                         Surface src = Surface.CopyFromBitmap(bitmap);
                         GaussianBlurEffect wur = new GaussianBlurEffect();
@@ -780,13 +782,16 @@ namespace QualeRex
                         wur.SetRenderInfo(mytoken, new RenderArgs(dst), new RenderArgs(src));
                         wur.Render(new Rectangle[1] { new Rectangle(0, 0, bitmap.Width, bitmap.Height) }, 0, 1);
 
+                        map.Dispose();
                         map = new RenderArgs(dst).Bitmap;
                         wur.Dispose();
                         src.Dispose();
+                        oldDst.Dispose();
                     }
                     break;
                 case 8:
                     {
+                        Surface oldDst = dst;
                         dst = Surface.CopyFromBitmap(map);
                         Surface src = Surface.CopyFromBitmap(bitmap);
                         SharpenEffect wur = new SharpenEffect();
@@ -798,15 +803,18 @@ namespace QualeRex
                         wur.SetRenderInfo(mytoken, new RenderArgs(dst), new RenderArgs(src));
                         wur.Render(new Rectangle[1] { new Rectangle(0, 0, bitmap.Width, bitmap.Height) }, 0, 1);
 
+                        map.Dispose();
                         map = new RenderArgs(dst).Bitmap;
                         wur.Dispose();
                         src.Dispose();
+                        oldDst.Dispose();
                     }
                     break;
                 case 16:
                 case 32:
                     {
                         float amt = xposure.Value;
+                        Surface oldDst = dst;
                         dst = Surface.CopyFromBitmap(map);
                         Surface src = Surface.CopyFromBitmap(bitmap);
                         HueAndSaturationAdjustment wrv = new HueAndSaturationAdjustment();
@@ -826,14 +834,17 @@ namespace QualeRex
                         wrv.SetRenderInfo(mytoken, new RenderArgs(dst), new RenderArgs(src));
                         wrv.Render(new Rectangle[1] { new Rectangle(0, 0, bitmap.Width, bitmap.Height) }, 0, 1);
 
+                        map.Dispose();
                         map = new RenderArgs(dst).Bitmap;
                         wrv.Dispose();
                         src.Dispose();
+                        oldDst.Dispose();
                     }
                     break;
                 case 64:
                     {
                         float amt = (float)amount.Value;
+                        Surface oldDst = dst;
                         dst = Surface.CopyFromBitmap(map);
                         Surface src = Surface.CopyFromBitmap(bitmap);
                         HueAndSaturationAdjustment sdf = new HueAndSaturationAdjustment();
@@ -845,14 +856,17 @@ namespace QualeRex
                         ((Effect)sdf).SetRenderInfo(token2, new RenderArgs(dst), new RenderArgs(src));
                         ((Effect<PropertyBasedEffectConfigToken>)sdf).Render(new Rectangle[1] { new Rectangle(0, 0, bitmap.Width, bitmap.Height) }, 0, 1);
 
+                        map.Dispose();
                         map = new RenderArgs(dst).Bitmap;
                         ((Effect)sdf).Dispose();
                         src.Dispose();
+                        oldDst.Dispose();
                         break;
                     }
                 case 128:
                     {
                         float amt = amount.Value;
+                        Surface oldDst = dst;
                         dst = Surface.CopyFromBitmap(map);
                         Surface src = Surface.CopyFromBitmap(bitmap);
                         BrightnessAndContrastAdjustment wrv = new BrightnessAndContrastAdjustment();
@@ -866,9 +880,11 @@ namespace QualeRex
                         wrv.SetRenderInfo(mytoken, new RenderArgs(dst), new RenderArgs(src));
                         wrv.Render(new Rectangle[1] { new Rectangle(0, 0, bitmap.Width, bitmap.Height) }, 0, 1);
 
+                        map.Dispose();
                         map = new RenderArgs(dst).Bitmap;
                         wrv.Dispose();
                         src.Dispose();
+                        oldDst.Dispose();
                         break;
                     }
                 case 512:
@@ -880,6 +896,7 @@ namespace QualeRex
                         {
                             // map is first refreshed from bitmap, and each pixel is then rewritten
                             // in place.
+                            dg.CompositingMode = CompositingMode.SourceCopy;
                             dg.DrawImage(bitmap, 0, 0);
                         }
 
@@ -887,7 +904,7 @@ namespace QualeRex
 
                         BitmapData dstData = map.LockBits(
                             new Rectangle(0, 0, map.Width, map.Height),
-                            ImageLockMode.ReadOnly, map.PixelFormat);
+                            ImageLockMode.ReadWrite, map.PixelFormat);
 
                         unsafe
                         {
@@ -1064,10 +1081,13 @@ namespace QualeRex
         /// </summary>
         protected override void OnPaintBackground(PaintEventArgs e)
         {
-            e.Graphics.FillRectangle(new SolidBrush(this.BackColor), new Rectangle(0, 0, this.ClientRectangle.Width, ZoomPanel.Top));
-            e.Graphics.FillRectangle(new SolidBrush(this.BackColor), new Rectangle(0, ZoomPanel.Bottom, this.ClientRectangle.Width, this.ClientRectangle.Bottom));
-            e.Graphics.FillRectangle(new SolidBrush(this.BackColor), new Rectangle(0, 0, ZoomPanel.Left, this.ClientRectangle.Height));
-            e.Graphics.FillRectangle(new SolidBrush(this.BackColor), new Rectangle(ZoomPanel.Right, 0, this.ClientRectangle.Width - ZoomPanel.Right, this.ClientRectangle.Height));
+            using (SolidBrush back = new SolidBrush(this.BackColor))
+            {
+                e.Graphics.FillRectangle(back, new Rectangle(0, 0, this.ClientRectangle.Width, ZoomPanel.Top));
+                e.Graphics.FillRectangle(back, new Rectangle(0, ZoomPanel.Bottom, this.ClientRectangle.Width, this.ClientRectangle.Bottom));
+                e.Graphics.FillRectangle(back, new Rectangle(0, 0, ZoomPanel.Left, this.ClientRectangle.Height));
+                e.Graphics.FillRectangle(back, new Rectangle(ZoomPanel.Right, 0, this.ClientRectangle.Width - ZoomPanel.Right, this.ClientRectangle.Height));
+            }
         }
 
 
@@ -1204,6 +1224,7 @@ namespace QualeRex
                 Bitmap bt = new Bitmap(zdir);
                 using (Graphics bg = System.Drawing.Graphics.FromImage(bitmap))
                 {
+                    bg.CompositingMode = CompositingMode.SourceCopy;
                     bg.DrawImage(bt, 0, 0);
                 }
                 // Disposing releases the snapshot file, which the Bitmap holds open while it
@@ -1219,6 +1240,7 @@ namespace QualeRex
             {
                 using (Graphics bg = System.Drawing.Graphics.FromImage(bitmap))
                 {
+                    bg.CompositingMode = CompositingMode.SourceCopy;
                     bg.DrawImage((new RenderArgs(EffectSourceSurface)).Bitmap, 0, 0);
                 }
                 

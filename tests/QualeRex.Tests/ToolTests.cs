@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -81,6 +82,19 @@ namespace QualeRex.Tests
             using (Session s = new Session(Session.Checker(64, 64)))
             {
                 Assert.True(Edges(Paint(s, "radioButton4")) > original);
+            }
+        }
+
+        [Fact]
+        public void ARebuiltMapFreesTheOneItReplaces()
+        {
+            FieldInfo map = typeof(EffectPluginConfigDialog).GetField("map", BindingFlags.Instance | BindingFlags.NonPublic);
+            using (Session s = new Session(Session.Checker(64, 64)))
+            {
+                s.Choose("radioButton3");
+                Bitmap blurred = (Bitmap)map.GetValue(s.Dialog);
+                Assert.True(Edges(Paint(s, "radioButton4")) > Edges(s.Image));
+                Assert.Throws<ArgumentException>(() => blurred.Width);
             }
         }
 
@@ -173,6 +187,23 @@ namespace QualeRex.Tests
                 undo.PerformClick();
                 undo.PerformClick();
                 Assert.Equal(s.Image.GetPixel(A.X, A.Y), s.Ok().GetPixel(A.X, A.Y));
+            }
+        }
+
+        [Fact]
+        public void HalfTransparentPixelsTakeEachStrokeAlikeAndUndoGivesThemBack()
+        {
+            Bitmap image = new Bitmap(128, 128);
+            using (Graphics g = Graphics.FromImage(image)) g.Clear(Color.FromArgb(128, 200, 80, 60));
+            using (Session s = new Session(image))
+            {
+                s.Stroke(new Point(20, 20));
+                s.Stroke(new Point(64, 64));
+                s.Stroke(new Point(108, 108));
+                s.Find<Button>("ResetImage").PerformClick();
+                Bitmap result = s.Ok();
+                Assert.Equal(result.GetPixel(20, 20), result.GetPixel(64, 64));
+                Assert.Equal(image.GetPixel(108, 108), result.GetPixel(108, 108));
             }
         }
     }
