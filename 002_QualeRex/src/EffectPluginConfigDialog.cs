@@ -657,12 +657,11 @@ namespace QualeRex
         {
 
             string dir = System.IO.Path.GetTempPath();
-            string line = "";
             try
             {
                 // Cancel removes the undo snapshots as well; errors are swallowed.
                 string[] files = Directory.GetFiles(dir, "NorraVel*.bmp");
-                foreach (string file in files) { line = file; System.IO.File.Delete(file); }
+                foreach (string file in files) { System.IO.File.Delete(file); }
             }
             catch { }
 
@@ -773,18 +772,18 @@ namespace QualeRex
                         Surface oldDst = dst;
                         dst = Surface.CopyFromBitmap(map);
                         Surface src = Surface.CopyFromBitmap(bitmap);
-                        GaussianBlurEffect wur = new GaussianBlurEffect();
-                        PropertyCollection pc = ((PropertyBasedEffect)wur).CreatePropertyCollection();
+                        GaussianBlurEffect blur = new GaussianBlurEffect();
+                        PropertyCollection pc = ((PropertyBasedEffect)blur).CreatePropertyCollection();
 
                         PropertyBasedEffectConfigToken mytoken = new PropertyBasedEffectConfigToken(pc);
                         // The blur radius is amount / 5 as a float, e.g. amount 12 gives 2.4.
                         mytoken.SetPropertyValue(GaussianBlurEffect.PropertyNames.Radius, amount.Value / 5f);
-                        wur.SetRenderInfo(mytoken, new RenderArgs(dst), new RenderArgs(src));
-                        wur.Render(new Rectangle[1] { new Rectangle(0, 0, bitmap.Width, bitmap.Height) }, 0, 1);
+                        blur.SetRenderInfo(mytoken, new RenderArgs(dst), new RenderArgs(src));
+                        blur.Render(new Rectangle[1] { new Rectangle(0, 0, bitmap.Width, bitmap.Height) }, 0, 1);
 
                         map.Dispose();
                         map = new RenderArgs(dst).Bitmap;
-                        wur.Dispose();
+                        blur.Dispose();
                         src.Dispose();
                         oldDst.Dispose();
                     }
@@ -794,18 +793,18 @@ namespace QualeRex
                         Surface oldDst = dst;
                         dst = Surface.CopyFromBitmap(map);
                         Surface src = Surface.CopyFromBitmap(bitmap);
-                        SharpenEffect wur = new SharpenEffect();
-                        PropertyCollection pc = ((PropertyBasedEffect)wur).CreatePropertyCollection();
+                        SharpenEffect sharpen = new SharpenEffect();
+                        PropertyCollection pc = ((PropertyBasedEffect)sharpen).CreatePropertyCollection();
 
                         PropertyBasedEffectConfigToken mytoken = new PropertyBasedEffectConfigToken(pc);
                         // Integer division: amount 12 gives radius 2, and amounts below 5 give 0.
                         mytoken.SetPropertyValue(SharpenEffect.PropertyNames.Radius, amount.Value/5);
-                        wur.SetRenderInfo(mytoken, new RenderArgs(dst), new RenderArgs(src));
-                        wur.Render(new Rectangle[1] { new Rectangle(0, 0, bitmap.Width, bitmap.Height) }, 0, 1);
+                        sharpen.SetRenderInfo(mytoken, new RenderArgs(dst), new RenderArgs(src));
+                        sharpen.Render(new Rectangle[1] { new Rectangle(0, 0, bitmap.Width, bitmap.Height) }, 0, 1);
 
                         map.Dispose();
                         map = new RenderArgs(dst).Bitmap;
-                        wur.Dispose();
+                        sharpen.Dispose();
                         src.Dispose();
                         oldDst.Dispose();
                     }
@@ -817,8 +816,8 @@ namespace QualeRex
                         Surface oldDst = dst;
                         dst = Surface.CopyFromBitmap(map);
                         Surface src = Surface.CopyFromBitmap(bitmap);
-                        HueAndSaturationAdjustment wrv = new HueAndSaturationAdjustment();
-                        PropertyCollection pc = ((PropertyBasedEffect)wrv).CreatePropertyCollection();
+                        HueAndSaturationAdjustment hueSaturation = new HueAndSaturationAdjustment();
+                        PropertyCollection pc = ((PropertyBasedEffect)hueSaturation).CreatePropertyCollection();
 
                         PropertyBasedEffectConfigToken mytoken = new PropertyBasedEffectConfigToken(pc);
                         if (btnMode == 16)
@@ -831,34 +830,34 @@ namespace QualeRex
                         {
                             mytoken.SetPropertyValue(HueAndSaturationAdjustment.PropertyNames.Saturation, 100 + amt);
                         }
-                        wrv.SetRenderInfo(mytoken, new RenderArgs(dst), new RenderArgs(src));
-                        wrv.Render(new Rectangle[1] { new Rectangle(0, 0, bitmap.Width, bitmap.Height) }, 0, 1);
+                        hueSaturation.SetRenderInfo(mytoken, new RenderArgs(dst), new RenderArgs(src));
+                        hueSaturation.Render(new Rectangle[1] { new Rectangle(0, 0, bitmap.Width, bitmap.Height) }, 0, 1);
 
                         map.Dispose();
                         map = new RenderArgs(dst).Bitmap;
-                        wrv.Dispose();
+                        hueSaturation.Dispose();
                         src.Dispose();
                         oldDst.Dispose();
                     }
                     break;
                 case 64:
                     {
-                        float amt = (float)amount.Value;
+                        float amt = amount.Value;
                         Surface oldDst = dst;
                         dst = Surface.CopyFromBitmap(map);
                         Surface src = Surface.CopyFromBitmap(bitmap);
-                        HueAndSaturationAdjustment sdf = new HueAndSaturationAdjustment();
-                        PropertyCollection pro2 = ((PropertyBasedEffect)sdf).CreatePropertyCollection();
-                        PropertyBasedEffectConfigToken token2 = new PropertyBasedEffectConfigToken(pro2);
+                        HueAndSaturationAdjustment hueSaturation = new HueAndSaturationAdjustment();
+                        PropertyCollection pc = ((PropertyBasedEffect)hueSaturation).CreatePropertyCollection();
+                        PropertyBasedEffectConfigToken mytoken = new PropertyBasedEffectConfigToken(pc);
 
                         // The hue shift is twice the amount, e.g. amount 30 shifts by 60.
-                        token2.SetPropertyValue(HueAndSaturationAdjustment.PropertyNames.Hue, amt * 2.0f);
-                        ((Effect)sdf).SetRenderInfo(token2, new RenderArgs(dst), new RenderArgs(src));
-                        ((Effect<PropertyBasedEffectConfigToken>)sdf).Render(new Rectangle[1] { new Rectangle(0, 0, bitmap.Width, bitmap.Height) }, 0, 1);
+                        mytoken.SetPropertyValue(HueAndSaturationAdjustment.PropertyNames.Hue, amt * 2.0f);
+                        hueSaturation.SetRenderInfo(mytoken, new RenderArgs(dst), new RenderArgs(src));
+                        hueSaturation.Render(new Rectangle[1] { new Rectangle(0, 0, bitmap.Width, bitmap.Height) }, 0, 1);
 
                         map.Dispose();
                         map = new RenderArgs(dst).Bitmap;
-                        ((Effect)sdf).Dispose();
+                        hueSaturation.Dispose();
                         src.Dispose();
                         oldDst.Dispose();
                         break;
@@ -869,20 +868,20 @@ namespace QualeRex
                         Surface oldDst = dst;
                         dst = Surface.CopyFromBitmap(map);
                         Surface src = Surface.CopyFromBitmap(bitmap);
-                        BrightnessAndContrastAdjustment wrv = new BrightnessAndContrastAdjustment();
-                        PropertyCollection pc = ((PropertyBasedEffect)wrv).CreatePropertyCollection();
+                        BrightnessAndContrastAdjustment brightnessContrast = new BrightnessAndContrastAdjustment();
+                        PropertyCollection pc = ((PropertyBasedEffect)brightnessContrast).CreatePropertyCollection();
 
                         PropertyBasedEffectConfigToken mytoken = new PropertyBasedEffectConfigToken(pc);
                         mytoken.SetPropertyValue(BrightnessAndContrastAdjustment.PropertyNames.Brightness, 0);
                         // amount 50 gives contrast 0, with lower amounts reducing contrast and
                         // higher ones raising it.
                         mytoken.SetPropertyValue(BrightnessAndContrastAdjustment.PropertyNames.Contrast, amt * 2 - 100);
-                        wrv.SetRenderInfo(mytoken, new RenderArgs(dst), new RenderArgs(src));
-                        wrv.Render(new Rectangle[1] { new Rectangle(0, 0, bitmap.Width, bitmap.Height) }, 0, 1);
+                        brightnessContrast.SetRenderInfo(mytoken, new RenderArgs(dst), new RenderArgs(src));
+                        brightnessContrast.Render(new Rectangle[1] { new Rectangle(0, 0, bitmap.Width, bitmap.Height) }, 0, 1);
 
                         map.Dispose();
                         map = new RenderArgs(dst).Bitmap;
-                        wrv.Dispose();
+                        brightnessContrast.Dispose();
                         src.Dispose();
                         oldDst.Dispose();
                         break;
@@ -936,13 +935,12 @@ namespace QualeRex
                                         // MyUtils.blendLuminosity applied to the chosen colour and
                                         // the pixel.
                                         holdColor = MyUtils.blendLuminosity(blendColor, holdColor);
-                                        holdColor = Color.FromArgb(holdColor.A, holdColor.R, holdColor.G,holdColor.B);
                                     }
 
                                     scan[offset + 3] = holdColor.A;
-                                    scan[offset + 2] = holdColor.R < 0 ? (byte)0 : holdColor.R > 255 ? (byte)255 : (byte)holdColor.R;
-                                    scan[offset + 1] = holdColor.G < 0 ? (byte)0 : holdColor.G > 255 ? (byte)255 : (byte)holdColor.G;
-                                    scan[offset + 0] = holdColor.B < 0 ? (byte)0 : holdColor.B > 255 ? (byte)255 : (byte)holdColor.B;
+                                    scan[offset + 2] = holdColor.R;
+                                    scan[offset + 1] = holdColor.G;
+                                    scan[offset + 0] = holdColor.B;
                                 }
                             }
                         }
@@ -1024,10 +1022,9 @@ namespace QualeRex
                 }
                 else if (ModInProg)
                 {
-                    float zoomAmnt = zoomamnt;
                     // Converts view coordinates to image pixels. At zoom 2, the mouse at (300,
                     // 100) edits pixel (150, 50). The radius stays in image pixels.
-                    Point modPos = new Point((int)(e.X / zoomAmnt), (int)(e.Y / zoomAmnt));
+                    Point modPos = new Point((int)(e.X / zoomamnt), (int)(e.Y / zoomamnt));
                     bool[] flags = { cbB.Checked, cbG.Checked, cbR.Checked };
 
                     // The seventh, ninth and tenth radios use xposure / 100 as the blend strength
@@ -1102,7 +1099,7 @@ namespace QualeRex
                 for (int i = 0; i < 256; i++)
                 {
                     Color cTemp = xbrush.GetPixel(i, j);
-                    brushmap[i, j] = (float)(cTemp.R + cTemp.G + cTemp.B) / (255.0F * 3.0F);
+                    brushmap[i, j] = (cTemp.R + cTemp.G + cTemp.B) / (255.0F * 3.0F);
                 }
             }
         }
@@ -1193,23 +1190,20 @@ namespace QualeRex
 
         private void radius_ValueChanged(object sender, EventArgs e)
         {
-            string txt = Globalization.SizeText;
-            radiusTxt.Text = string.Format("{0} {1}", txt, radius.Value);
+            radiusTxt.Text = string.Format("{0} {1}", Globalization.SizeText, radius.Value);
             pb.Refresh();
         }
 
         private void xposure_ValueChanged(object sender, EventArgs e)
         {
-            string txt = Globalization.ExposureText;
-            xposureTxt.Text = string.Format("{0} {1}", txt, xposure.Value);
+            xposureTxt.Text = string.Format("{0} {1}", Globalization.ExposureText, xposure.Value);
         }
 
         private void amount_ValueChanged(object sender, EventArgs e)
         {
 
             amountTxt.UseMnemonic = false;
-            string txt = Globalization.AmountText;
-            amountTxt.Text = string.Format("{0} {1}", txt, amount.Value);
+            amountTxt.Text = string.Format("{0} {1}", Globalization.AmountText, amount.Value);
         }
         
         /// <summary>
@@ -1503,7 +1497,7 @@ namespace QualeRex
         public string GetImageFromFile(ref bool GetImage)
         {
             OpenFileDialog ofd = new OpenFileDialog();
-            string folder = (Environment.GetFolderPath(Environment.SpecialFolder.Personal)).ToString();
+            string folder = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
             //set the file location to the suggested folder
             ofd.InitialDirectory = folder;
             //set the default file extension filter to use PNG
@@ -1544,8 +1538,7 @@ namespace QualeRex
             }
 
             zoomamnt = zoom;
-            string txt = Globalization.ZoomText;
-            zoomtxt.Text = string.Format("{0} {1:p0}", txt, zoom);
+            zoomtxt.Text = string.Format("{0} {1:p0}", Globalization.ZoomText, zoom);
             int wide = (int)(bitmap.Width * zoom);
             int hi = (int)(bitmap.Height * zoom);
             // Resizes pb to the zoomed image and centres it in ZoomPanel.
@@ -1674,9 +1667,9 @@ namespace QualeRex
                 ColorPanel.BackColor = CD1.Color;
                 // Inverted colour keeps the button text readable, e.g. blue (0,0,255) gives yellow
                 // (255,255,0).
-                Color fg = Color.FromArgb(255 - (byte)(CD1.Color.R),
-                                          255 - (byte)(CD1.Color.G),
-                                          255 - (byte)(CD1.Color.B));
+                Color fg = Color.FromArgb(255 - CD1.Color.R,
+                                          255 - CD1.Color.G,
+                                          255 - CD1.Color.B);
                 ColorPanel.ForeColor = fg;
                 resetmap();
                 mapped = true;
