@@ -357,7 +357,7 @@ namespace QualeRex
             this.cbB.CheckState = System.Windows.Forms.CheckState.Checked;
             this.cbB.Name = "cbB";
             this.cbB.UseVisualStyleBackColor = true;
-            this.cbB.CheckedChanged += new System.EventHandler(this.checkBox3_CheckedChanged);
+            this.cbB.CheckedChanged += new System.EventHandler(this.cbB_CheckedChanged);
             // 
             // comboBox2
             // 
@@ -384,7 +384,7 @@ namespace QualeRex
             resources.GetString("comboBox2.Items12"),
             resources.GetString("comboBox2.Items13")});
             this.comboBox2.Name = "comboBox2";
-            this.comboBox2.DrawItem += new System.Windows.Forms.DrawItemEventHandler(this.ListBox_DrawItem);
+            this.comboBox2.DrawItem += new System.Windows.Forms.DrawItemEventHandler(this.comboBox2_DrawItem);
             this.comboBox2.SelectedIndexChanged += new System.EventHandler(this.comboBox2_SelectedIndexChanged);
             // 
             // hs1
@@ -395,14 +395,14 @@ namespace QualeRex
             this.hs1.Minimum = -100;
             this.hs1.Name = "hs1";
             this.hs1.Value = 100;
-            this.hs1.Scroll += new System.Windows.Forms.ScrollEventHandler(this.hScrollBar1_Scroll);
+            this.hs1.Scroll += new System.Windows.Forms.ScrollEventHandler(this.hs1_Scroll);
             // 
             // zoomtxt
             // 
             resources.ApplyResources(this.zoomtxt, "zoomtxt");
             this.zoomtxt.BackColor = System.Drawing.Color.Transparent;
             this.zoomtxt.Name = "zoomtxt";
-            this.zoomtxt.Click += new System.EventHandler(this.label2_Click);
+            this.zoomtxt.Click += new System.EventHandler(this.zoomtxt_Click);
             // 
             // ShadeLock
             // 
@@ -619,7 +619,7 @@ namespace QualeRex
                  // Setting Value does not raise Scroll, so the handler is called directly to apply
                  // the new zoom.
                  ScrollEventArgs sea = new ScrollEventArgs(ScrollEventType.EndScroll, hs1.Value);
-                 hScrollBar1_Scroll(sender, sea);
+                 hs1_Scroll(sender, sea);
             }
         }
 
@@ -640,10 +640,10 @@ namespace QualeRex
 
                 // Removes this dialog's undo snapshots. Any deletion error is swallowed so closing
                 // still proceeds.
-                string[] Images = Directory.GetFiles(dir, "NorraVel*.bmp");
-                foreach (string imgs in Images)
+                string[] files = Directory.GetFiles(dir, "NorraVel*.bmp");
+                foreach (string file in files)
                 {
-                    System.IO.File.Delete(imgs);
+                    System.IO.File.Delete(file);
                 }
             }
             catch { }
@@ -1140,12 +1140,12 @@ namespace QualeRex
 
             // map is read with bitmap's pixel offsets, so both must have the same size and
             // 4-byte-per-pixel layout.
-            BitmapData dataData = map.LockBits(
+            BitmapData mapData = map.LockBits(
                 new Rectangle(0, 0, map.Width, map.Height),
                 ImageLockMode.ReadOnly, map.PixelFormat);
 
             byte* bmp = (byte*)resultData.Scan0;
-            byte* dat = (byte*)dataData.Scan0;
+            byte* dat = (byte*)mapData.Scan0;
 
             int sy = pt.Y - radius;
             int sx = pt.X - radius;
@@ -1155,7 +1155,7 @@ namespace QualeRex
 
             for (int j = sy; j < ey; j++)
             {
-                double bar = (j - sy) * 256.0 / scx;
+                double brushY = (j - sy) * 256.0 / scx;
                 for (int i = sx; i < ex; i++)
                 {
                     // Brush pixels that fall outside the image are skipped, so strokes near the
@@ -1164,13 +1164,13 @@ namespace QualeRex
                     {
                         // Scales the square's local position onto the 256x256 brush. For radius 10
                         // (scx 20), column 5 samples brush x = 64.
-                        double bri = bilinearInt((i - sx) * 256.0 / scx, bar);
+                        double bri = bilinearInt((i - sx) * 256.0 / scx, brushY);
                         // k runs over the B, G and R bytes in memory order, so usage must be
                         // ordered {B, G, R}. Alpha (k = 3) is never touched.
                         for (int k = 0; k < 3; k++)
                         {
                             double src = bmp[j * resultData.Stride + i * 4 + k];
-                            double rot = dat[j * dataData.Stride + i * 4 + k];
+                            double rot = dat[j * mapData.Stride + i * 4 + k];
 
                             rot = amt * rot + src - src * amt;
                             int temp = (int)(bri * src + rot - rot * bri);
@@ -1185,7 +1185,7 @@ namespace QualeRex
             }
 
             bitmap.UnlockBits(resultData);
-            map.UnlockBits(dataData);
+            map.UnlockBits(mapData);
         }
 
         private void radius_ValueChanged(object sender, EventArgs e)
@@ -1214,8 +1214,8 @@ namespace QualeRex
         {
             if (stack.Count != 0)
             {
-                string zdir = stack.Pop();
-                Bitmap bt = new Bitmap(zdir);
+                string snapshotPath = stack.Pop();
+                Bitmap bt = new Bitmap(snapshotPath);
                 using (Graphics bg = System.Drawing.Graphics.FromImage(bitmap))
                 {
                     bg.CompositingMode = CompositingMode.SourceCopy;
@@ -1326,7 +1326,7 @@ namespace QualeRex
 
         }
 
-        private void checkBox3_CheckedChanged(object sender, EventArgs e)
+        private void cbB_CheckedChanged(object sender, EventArgs e)
         {
 
         }
@@ -1335,7 +1335,7 @@ namespace QualeRex
         /// Draws a square icon as tall as the row, with the item text to its right. Index -1 or an
         /// unknown index draws nothing.
         /// </summary>
-        private void ListBox_DrawItem(object sender, DrawItemEventArgs e)
+        private void comboBox2_DrawItem(object sender, DrawItemEventArgs e)
         {
             Rectangle imageRect = new Rectangle(2, e.Bounds.Top, e.Bounds.Height, e.Bounds.Height);
             bool itWorked = false;
@@ -1404,7 +1404,7 @@ namespace QualeRex
                 e.Graphics.DrawString(comboBox2.GetItemText(comboBox2.Items[e.Index]), comboBox2.Font, Brushes.Black, new Point(e.Bounds.X + imageRect.Width, e.Bounds.Y+1));
         }
 
-        private void label2_Click(object sender, EventArgs e)
+        private void zoomtxt_Click(object sender, EventArgs e)
         {
 
         }
@@ -1524,7 +1524,7 @@ namespace QualeRex
         /// the factor is 1 / ((200 - v) / 100), so 50 gives about 0.67 and -100 gives one third;
         /// both formulas give 1 at 100.
         /// </summary>
-        private void hScrollBar1_Scroll(object sender, ScrollEventArgs e)
+        private void hs1_Scroll(object sender, ScrollEventArgs e)
         {
             float zoom;
             if (e.NewValue >= 100)
