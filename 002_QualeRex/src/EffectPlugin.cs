@@ -24,7 +24,7 @@ namespace QualeRex
         /// </summary>
         protected override void OnRender(Rectangle[] rois, int startIndex, int length)
         {
-            Bitmap from = Token.Save && passClass.nugget != null ? passClass.nugget : SrcArgs.Bitmap;
+            Bitmap from = Token.Save && passClass.editedImage != null ? passClass.editedImage : SrcArgs.Bitmap;
             using (Graphics g = Graphics.FromImage(DstArgs.Bitmap))
             {
                 g.CompositingMode = CompositingMode.SourceCopy;

@@ -631,7 +631,7 @@ namespace QualeRex
         {
             buttonOK.Enabled = false;
             saver = true;
-            passClass.nugget = MyUtils.CloneBitmap(bitmap);
+            passClass.editedImage = MyUtils.CloneBitmap(bitmap);
             this.DialogResult = DialogResult.OK;
 
             string dir = System.IO.Path.GetTempPath();

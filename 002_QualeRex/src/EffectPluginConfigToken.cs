@@ -5,7 +5,7 @@ namespace QualeRex
 {
     /// <summary>
     /// The dialog's settings. Save is set by OK, so the effect knows an edited image waits in
-    /// passClass.nugget.
+    /// passClass.editedImage.
     /// </summary>
     public class EffectPluginConfigToken : EffectConfigToken
     {

@@ -7,6 +7,6 @@ namespace QualeRex
     /// </summary>
     public static class passClass
     {
-        public static Bitmap nugget;
+        public static Bitmap editedImage;
     }
 }
