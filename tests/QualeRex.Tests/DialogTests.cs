@@ -6,9 +6,9 @@ using Xunit;
 namespace QualeRex.Tests
 {
     /// <summary>
-    /// One test a job of the dialog, started as the host starts it.
+    /// One test for each thing the dialog does, started as the host starts it.
     /// </summary>
-    public class JobTests
+    public class DialogTests
     {
         private static int Brightness(Color c)
         {
